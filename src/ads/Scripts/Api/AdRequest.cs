@@ -1,0 +1,9 @@
+namespace GoogleMobileAds.Api {
+    public class AdRequest {
+        public class Builder {
+            public AdRequest Build() {
+                return new AdRequest();
+            }
+        }
+    }
+}
