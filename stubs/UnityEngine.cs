@@ -216,7 +216,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Vector3 mousePosition;
-		static bool tapped;
+		internal static bool tapped;
 
 		public static bool GetMouseButtonDown(int button)
 		{
@@ -228,11 +228,6 @@ namespace UnityEngine
 		{
 			mousePosition = position;
 			tapped = true;
-		}
-
-		internal static void EndFrame()
-		{
-			tapped = false;
 		}
 	}
 
@@ -426,7 +421,7 @@ namespace UnityEngine
 			}
 			GameObject.level.RemoveAll(o => o.dieAt <= Time.time);
 			Time.time += Time.deltaTime;
-			Input.EndFrame();
+			Input.tapped = false;
 			if (loading != null)
 			{
 				GameObject.level.Clear();
