@@ -108,7 +108,7 @@ public static class Program
 		{
 			GameObject germ = Button("germ-" + i, -3f + 2f * i, -1.5f, "germ");
 			germ.renderer.enabled = false;
-			germ.AddComponent<Rigidbody2D>().isKinematic = true;
+			germ.AddComponent<Rigidbody2D>();
 			Box("germ-" + i + "anim", i > 3);
 		}
 		new GameObject("Patient").AddComponent<Patient>();
