@@ -27,7 +27,7 @@ public class PatientSelection : MonoBehaviour
 		if (Input.GetMouseButtonDown(0)) 
 		{
 			Vector2 tapPos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
-			RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint((Vector3)tapPos), Vector2.zero);
+			RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(tapPos), Vector2.zero);
 			if (hit) 
 			{
 				if (hit.transform.name.Equals("btnBoy")) 
