@@ -11,7 +11,7 @@ public class ThroneClipper : MonoBehaviour
 	private GameObject hand;
 	private GameObject hand_pos1;
 	private GameObject hand_pos2;
-	private int ifClipperblank;
+	private int ifClipperLoaded;
 	private int intBush;
 	private int stopDrag;
 	
@@ -19,7 +19,7 @@ public class ThroneClipper : MonoBehaviour
 	{
 		intBush = 0;
 		stopDrag = 0;
-		ifClipperblank = 0;
+		ifClipperLoaded = 0;
 
 		hand = GameObject.Find("hand");
 		hand_pos1 = GameObject.Find("handpos1");
@@ -40,7 +40,7 @@ public class ThroneClipper : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		if(ifClipperblank == 1)
+		if(ifClipperLoaded == 1)
 		{
 			hand.transform.position = Vector3.MoveTowards(hand.transform.position, hand_pos2.transform.position, Time.deltaTime * 5.0f);
 		}
@@ -68,7 +68,7 @@ public class ThroneClipper : MonoBehaviour
 
 	void OnTriggerEnter2D(Collider2D col)
 	{
-		if (col.transform.tag.Equals("throne") && ifClipperblank == 0)
+		if (col.transform.tag.Equals("throne") && ifClipperLoaded == 0)
 		{
 			Destroy(col.transform.gameObject);
 			string str = col.transform.name + "anim";
@@ -76,15 +76,15 @@ public class ThroneClipper : MonoBehaviour
 
 			transform.GetComponent<SpriteRenderer>().sprite = sprite[1];
 			hand.transform.GetComponent<SpriteRenderer>().sprite = handSprite[0];
-			ifClipperblank = 1;
+			ifClipperLoaded = 1;
 
 		}
-		if (col.transform.name.Equals("hand") && ifClipperblank == 1)
+		if (col.transform.name.Equals("hand") && ifClipperLoaded == 1)
 		{
 			col.transform.GetComponent<SpriteRenderer>().sprite = handSprite[1];
 			transform.GetComponent<SpriteRenderer>().sprite = sprite[0];
 
-			ifClipperblank = 0;
+			ifClipperLoaded = 0;
 			intBush ++;
 		}
 
