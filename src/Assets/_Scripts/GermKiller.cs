@@ -18,11 +18,11 @@ public class GermKiller : MonoBehaviour
 			cam = Camera.main;	
 		}
 		Vector3 upperCorner = new Vector3(Screen.width, Screen.height, 0.0f);
-		Vector3 targetWidth = cam.ScreenToWorldPoint(upperCorner);
+		Vector3 worldCorner = cam.ScreenToWorldPoint(upperCorner);
 		float objectWidth = renderer.bounds.extents.x;
 		float objectHeight = renderer.bounds.extents.y;
-		maxWidth = targetWidth.x - objectWidth;
-		maxHeight = targetWidth.y - objectHeight;
+		maxWidth = worldCorner.x - objectWidth;
+		maxHeight = worldCorner.y - objectHeight;
 
 
 		sounds = GetComponents<AudioSource>();		
